@@ -35,6 +35,7 @@ public class SpawnManager : MonoBehaviour
     {
       // Resets time on every load, because a retry can reload the scene during slow motion.
       Time.timeScale = 1;
+      Time.fixedDeltaTime = 0.02f;
     }
     // Start is called before the first frame update
     IEnumerator Start()

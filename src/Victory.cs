@@ -8,6 +8,7 @@ public class Victory : MonoBehaviour
     {
         // Resets time in case the win came during slow motion.
         Time.timeScale = 1;
+        Time.fixedDeltaTime = 0.02f;
     }
 
     // Update is called once per frame
