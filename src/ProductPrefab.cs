@@ -31,8 +31,8 @@ public class ProductPrefab : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // Inside FixedUpdate, deltaTime is the fixed step, so a speed of 300 gives 300 × 0.02 = 6
-        // units per second downward.
-        GetComponent<Rigidbody2D>().velocity = -Vector2.up * speed * Time.deltaTime;
+        // Scaled by the normal fixed step, so a speed of 300 gives 300 × 0.02 = 6 units per second
+        // downward, and slow motion slows it through timeScale alone.
+        GetComponent<Rigidbody2D>().velocity = -Vector2.up * speed * 0.02f;
     }
 }

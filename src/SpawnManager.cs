@@ -30,6 +30,7 @@ public class SpawnManager : MonoBehaviour
     public GameObject bg;
     public GameObject my_player;
     private bool canChCol;
+    private int levelScore;
     
    private void Awake() 
     {
@@ -76,7 +77,7 @@ public class SpawnManager : MonoBehaviour
 
     /// <summary>
     /// The default of 5 is replaced by hardLevel from score 10 on. ProductPrefab multiplies this
-    /// value by the fixed step.
+    /// value by the normal fixed step, 0.02.
     /// </summary>
     public float productSpeed = 5;
 
@@ -129,11 +130,13 @@ public class SpawnManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs every frame, so while the score equals a threshold these values, the slow-motion and
-    /// the colour flag are reapplied on each frame.
+    /// Runs every frame, but applies a threshold's values, the slow-motion and the colour flag only
+    /// on the frame the score changes to it.
     /// </summary>
     public void hardLevel()
     {
+        if(score == levelScore) return;
+        levelScore = score;
         // Thresholds must match exactly. Only 10 to 100 in steps of 10, plus 150, change the pace.
         if(score == 10)
         {

@@ -132,7 +132,6 @@ public class GameTests : Drive
         SpawnManager spawner = Get<SpawnManager>("SpawnManager");
         Assert.Equal((1f, 300f, 0.3f, 0.006f), (spawner.timeBetweenSpawn, spawner.productSpeed, Time.timeScale, Time.fixedDeltaTime));
         Assert.True(Find("imageAttention").activeSelf);
-        Score.score = 15;
         Run("wait 4");
         Assert.Equal((1f, 300f, 1f, 0.02f), (spawner.timeBetweenSpawn, spawner.productSpeed, Time.timeScale, Time.fixedDeltaTime));
         Assert.False(Find("imageAttention").activeSelf);
